@@ -89,6 +89,10 @@ public class GST_Static
             if (goTarget == null)
             {
                 goTarget = getChildByName(child.gameObject, _strChildName);
+                if (goTarget != null)
+                {
+                    return goTarget;
+                }
             }
         }
         return goTarget;

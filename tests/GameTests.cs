@@ -362,6 +362,12 @@ public class GameTests
         Assert.NotSame(gstFirst, Game());
         Assert.Equal("Coins", GST_Static.getChildByTag(GameObject.Find("GUI"), "CoinGui").name);
         Assert.Equal("EndScore", GST_Static.getChildByName(GameObject.Find("GUI"), "EndScore").name);
+        GameObject goRoot = new GameObject("Root");
+        GameObject goDeep = new GameObject("Target");
+        new GameObject("Branch").transform.parent = goRoot.transform;
+        goDeep.transform.parent = goRoot.transform.GetChild(0);
+        new GameObject("Target").transform.parent = goRoot.transform;
+        Assert.Same(goDeep, GST_Static.getChildByName(goRoot, "Target"));
         Click("(Dynamic)GST_Input", "ClickPause");
         Assert.Null(GST_Static.getChildByTag(GameObject.Find("GUI"), "CoinGui"));
         Host.Load("Interface");
