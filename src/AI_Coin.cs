@@ -23,7 +23,7 @@ public class AI_Coin : AI_PoolItem
             {
                 Catch(aiTank);
             }
-            destoyCoin();
+            destroyCoin();
         }
     }
 
@@ -32,7 +32,7 @@ public class AI_Coin : AI_PoolItem
         GST_Static.GetLocator().gstGame.AddCoin();
     }
 
-    public void destoyCoin()
+    public void destroyCoin()
     {
         BackToPool();
     }

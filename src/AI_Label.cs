@@ -6,7 +6,7 @@ public class AI_Label : MonoBehaviour
     public string _textDynamic = null;
     // Gere le texte a afficher
     string _text;
-    int _lenght;
+    int _length;
 
 	void Start ()
     {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AI_Tank : MonoBehaviour
 {
-    public event System.Action PlayderDeadHandler;
+    public event System.Action PlayerDeadHandler;
 
     public int iLife = 3;
     public float fSpeed = 5.0f;
@@ -51,7 +51,7 @@ public class AI_Tank : MonoBehaviour
     }
 
     /// <summary>
-    /// An invader landed; losing the last life raises PlayderDeadHandler, and a dead tank is hit no more.
+    /// An invader landed; losing the last life raises PlayerDeadHandler, and a dead tank is hit no more.
     /// </summary>
     public void Hit()
     {
@@ -59,9 +59,9 @@ public class AI_Tank : MonoBehaviour
         {
             iLife--;
             Debug.Log("Tank lives: " + iLife);
-            if (iLife == 0 && PlayderDeadHandler != null)
+            if (iLife == 0 && PlayerDeadHandler != null)
             {
-                PlayderDeadHandler();
+                PlayerDeadHandler();
             }
         }
     }

@@ -22,7 +22,7 @@ public class GST_Game : MonoBehaviour
         // Mise en place des évènements
         gstLocator.cameraTank.CameraIntroPhase2Handler += CameraIntroPhase2Handler;
         gstLocator.cameraTank.CameraIntroExitHandler += CameraIntroExitHandler;
-        gstLocator.aiTank.PlayderDeadHandler += PlayerDeadHandler;
+        gstLocator.aiTank.PlayerDeadHandler += PlayerDeadHandler;
         GST_Input.Instance().OnClickHome += ClickHome;
         GST_Input.Instance().OnClickResume += ClickResume;
         GST_Input.Instance().OnClickRetry += ClickRetry;
@@ -202,7 +202,7 @@ public class GST_Game : MonoBehaviour
 
             if (invader != null)
             {
-                invader.destoyCoin();
+                invader.destroyCoin();
             }
         }
 

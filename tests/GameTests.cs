@@ -229,14 +229,14 @@ public class GameTests
             gstPool.GetObject(GST_PoolManager.eObjectInPool.COIN);
         }
         Assert.Equal(10, Host.objects.Count(go => go.name == "COIN(Clone)"));
-        aiFirst.destoyCoin();
+        aiFirst.destroyCoin();
         Assert.False(aiFirst.gameObject.activeInHierarchy);
         Assert.Equal("GSTs", aiFirst.transform.parent.name);
         gstPool.GetObject(GST_PoolManager.eObjectInPool.COIN);
         Assert.Same(aiFirst, gstPool.GetObject(GST_PoolManager.eObjectInPool.COIN));
         Assert.Equal(10, Host.objects.Count(go => go.name == "COIN(Clone)"));
         AI_Coin aiLoose = (AI_Coin)Object.Instantiate(gstPool.tObjects[(int)GST_PoolManager.eObjectInPool.COIN]);
-        aiLoose.destoyCoin();
+        aiLoose.destroyCoin();
         Assert.True(aiLoose == null);
     }
 
