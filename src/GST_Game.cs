@@ -191,18 +191,16 @@ public class GST_Game : MonoBehaviour
         
         Time.timeScale = 1.0f;
 
-        GameObject[] goArrayInvader = GameObject.FindGameObjectsWithTag("Invader");
-
         // desactiver les coin
         GameObject[] goArrayCoin = GameObject.FindGameObjectsWithTag("Coin");
 
         foreach (GameObject goTarget in goArrayCoin)
         {
-            AI_Coin invader = goTarget.GetComponentInChildren<AI_Coin>();
+            AI_Coin aiCoin = goTarget.GetComponentInChildren<AI_Coin>();
 
-            if (invader != null)
+            if (aiCoin != null)
             {
-                invader.destroyCoin();
+                aiCoin.destroyCoin();
             }
         }
 

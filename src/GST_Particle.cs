@@ -15,7 +15,7 @@ public class GST_Particle : MonoBehaviour
     {
         hshTableParticles = new Hashtable();
 
-        for (int iEntry = 0, iMaxSound = goParticles.Length; iEntry < iMaxSound; iEntry++)
+        for (int iEntry = 0, iMaxParticle = goParticles.Length; iEntry < iMaxParticle; iEntry++)
         {
             hshTableParticles.Add(goParticles[iEntry].name, goParticles[iEntry]);
         }

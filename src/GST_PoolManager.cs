@@ -51,26 +51,26 @@ public class GST_PoolManager : MonoBehaviour
 
         int _iNbObject = tObjects.Length;
 
-        List<AI_PoolItem> _lInvader = null;
-        List<AI_PoolItem> _lInvaderUnvailable = null;
+        List<AI_PoolItem> _lAvailable = null;
+        List<AI_PoolItem> _lUnavailable = null;
 
 
         for (int _iCount = 0; _iCount < _iNbObject; _iCount++)
         {
-            _lInvader = new List<AI_PoolItem>();
-            _lInvaderUnvailable = new List<AI_PoolItem>();
+            _lAvailable = new List<AI_PoolItem>();
+            _lUnavailable = new List<AI_PoolItem>();
 
-            FillArrayList(_lInvader, _lInvaderUnvailable, tiNbObjectInPool[_iCount], tObjects[_iCount], _iCount);
+            FillArrayList(_lAvailable, _lUnavailable, tiNbObjectInPool[_iCount], tObjects[_iCount], _iCount);
         }
     }
 
-    void FillArrayList(List<AI_PoolItem> _lListToFill, List<AI_PoolItem> _lListUnvailable, int _iNbObj, AI_PoolItem _goObjToInstantiate, int _iType)
+    void FillArrayList(List<AI_PoolItem> _lListToFill, List<AI_PoolItem> _lListUnavailable, int _iNbObj, AI_PoolItem _goObjToInstantiate, int _iType)
     {
         FillAvailableList(_lListToFill, _iNbObj, _goObjToInstantiate, _iType);
 
         lAllListsAvailableObjects.Add(_lListToFill);
 
-        lAllListsUnAvailableObjects.Add(_lListUnvailable);
+        lAllListsUnAvailableObjects.Add(_lListUnavailable);
     }
 
     void FillAvailableList(List<AI_PoolItem> _lListToFill, int _iNbObj, AI_PoolItem _goObjToInstantiate, int _iType)
