@@ -67,8 +67,7 @@ public class GST_Input : MonoBehaviour {
     }
 
     /// <summary>
-    /// These private click methods have no callers in the C# shown; they are reached by name, as
-    /// GUI button targets would be.
+    /// These private click methods are reached by name, as the GUI buttons' targets.
     /// </summary>
     void ClickHome()
     {
