@@ -86,13 +86,10 @@ public class GST_Static
                 return goTarget;
             }
 
-            if (goTarget == null)
+            goTarget = getChildByName(child.gameObject, _strChildName);
+            if (goTarget != null)
             {
-                goTarget = getChildByName(child.gameObject, _strChildName);
-                if (goTarget != null)
-                {
-                    return goTarget;
-                }
+                return goTarget;
             }
         }
         return goTarget;
